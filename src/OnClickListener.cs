@@ -99,11 +99,13 @@ public class OnClickListener : MonoBehaviour
 		else if (_id == 18)
 		{
 			GameObject.Find("WordPanel").GetComponent<OpenWordLetter>().OpenLetter();
+			GameObject.Find("Protect").GetComponent<Protect>().ObserveClick();
 			GameObject.FindGameObjectWithTag("DialogBoxManager").GetComponent<DialogBoxManager>().DeactivateDialog();
 		}
 		else if (_id == 19)
 		{
 			GameObject.Find("KeysPanel").GetComponent<DeleteKeyLetter>().RemoveLetter();
+			GameObject.Find("Protect").GetComponent<Protect>().ObserveClick();
 			GameObject.FindGameObjectWithTag("DialogBoxManager").GetComponent<DialogBoxManager>().DeactivateDialog();
 		}
 		else if (_id == 21)
