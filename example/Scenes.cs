@@ -206,7 +206,7 @@ public static class Scenes
     {
         (int id, int uid, string texture)[] buttons = name switch
         {
-            "AppRate" => new[] { (8, -1, "button_rate"), (9, -1, "button_later") },
+            "AppRate" => new[] { (8, -1, "button_rate_now"), (9, -1, "button_later") },
             "OpenLetter" => new[] { (18, -1, "button_yes"), (9, -1, "button_no") },
             "DeleteLetter" => new[] { (19, -1, "button_yes"), (9, -1, "button_no") },
             "NoMoney" => new[] { (25, -1, "button_buy"), (9, -1, "button_no") },

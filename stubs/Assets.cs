@@ -85,7 +85,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "wordgame", "playerprefs.txt");
+        static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "wordgame", "playerprefs.txt");
         static Dictionary<string, object> values;
 
         // Where the settings are kept; setting it reads that file.
