@@ -279,4 +279,14 @@ public class RuleTests
         p.Tap("star_5");
         Assert.True(p.Shows("sun1"));
     }
+
+    [Fact]
+    public void WithoutAReadyVideoExitQuitsAtOnce()
+    {
+        using var p = new Player();
+        UnityEngine.Advertisements.Advertisement.videoReady = false;
+        p.Tap("button_exit");
+        Assert.True(Engine.quit);
+        Assert.DoesNotContain("video ad shown", p.Printed);
+    }
 }
