@@ -24,8 +24,6 @@ namespace UnityEngine
         public static void DestroyImmediate(Object obj) => Engine.Destroy(obj, true);
 
         public static void DontDestroyOnLoad(Object obj) => Engine.Keep(obj);
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
@@ -140,11 +138,7 @@ namespace UnityEngine
         internal long resumeFrame;
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
 

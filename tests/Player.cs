@@ -21,10 +21,7 @@ public sealed class Player : IDisposable
     public Player(params (string key, object value)[] saved)
     {
         PlayerPrefs.path = prefs;
-        AdmobAd.Instance().EnableAd();
-        AdColony.videoReady = false;
-        UnityAdsHelper.videoReady = true;
-        Advertisement.videoReady = true;
+        StandInDefaults();
         Console.SetOut(output);
         Scenes.Register();
         Start();
@@ -36,6 +33,15 @@ public sealed class Player : IDisposable
         }
         PlayerPrefs.Save();
         Start();
+    }
+
+    static void StandInDefaults()
+    {
+        AdmobAd.Instance().EnableAd();
+        AdColony.videoReady = false;
+        UnityAdsHelper.videoReady = true;
+        Advertisement.videoReady = true;
+        GoogleIAB.paid = false;
     }
 
     void Start()
@@ -88,7 +94,7 @@ public sealed class Player : IDisposable
         Console.SetOut(console);
         var errors = Engine.errors.ToList();
         Engine.Reset();
-        GoogleIAB.paid = false;
+        StandInDefaults();
         File.Delete(prefs);
         if (errors.Count > 0) throw new AggregateException(errors);
     }
