@@ -144,7 +144,7 @@ public static class Scenes
         screen.bonusCoinsAmount = Label("BonusCoins", "coins_plus5", 30, 56, winner);
         screen.completedLabel = Label("Completed", "medal_gold", 30, 66, winner);
         screen.buttonNext = Button("ButtonNext", 21, "button_next_level", 30, 70, 85, -7, winner, false).gameObject;
-        screen.buttonExit = Button("ButtonExit", 22, "button_home", 30, 30, 85, -7, winner, false).gameObject;
+        screen.buttonExit = Button("ButtonExit", 10, "button_home", 30, 30, 85, -7, winner, false).gameObject;
         screen.applause1_Name = "applause1";
         screen.applause2_Name = "applause2";
         screen.applause3_Name = "applause3";

@@ -65,6 +65,7 @@ public class JobTests
         p.Wait(5);
         p.Tap("ButtonExit");
         Assert.True(p.Shows("button_play"));
+        Assert.Equal('0', p.Stars[2]);
     }
 
     [Fact]
