@@ -51,7 +51,7 @@ namespace UnityEngine
         // The assets loaded and not given back yet.
         public static readonly HashSet<Object> loaded = new HashSet<Object>();
 
-        // A PNG gives a Texture with the size from its header, .xml or .txt a TextAsset, .wav an AudioClip.
+        // A PNG gives a Texture with the size from its header, .xml a TextAsset, .wav an AudioClip.
         public static Object Load(string path)
         {
             string file = Path.Combine(root, path);
@@ -63,7 +63,6 @@ namespace UnityEngine
                 asset = new Texture { width = BigEndian(header, 16), height = BigEndian(header, 20) };
             }
             else if (File.Exists(file + ".xml")) asset = new TextAsset { text = File.ReadAllText(file + ".xml") };
-            else if (File.Exists(file + ".txt")) asset = new TextAsset { text = File.ReadAllText(file + ".txt") };
             else if (File.Exists(file + ".wav")) asset = new AudioClip();
             if (asset == null) return null;
             asset.name = Path.GetFileName(path);
