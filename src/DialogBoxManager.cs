@@ -103,8 +103,9 @@ public class DialogBoxManager : MonoBehaviour {
 	}
 	
 	private IEnumerator DestroyDialogAfterDelay(float delay) {
+		GameObject closingDialog = dialog;
 		yield return new WaitForSeconds(delay);
-		Destroy(dialog);
+		Destroy(closingDialog);
 	}
 	
 	private IEnumerator WaitNoMoney() {

@@ -256,6 +256,19 @@ public class RuleTests
     }
 
     [Fact]
+    public void ADialogClosedAfterADelayLeavesTheNextDialogShown()
+    {
+        using var p = new Player();
+        var dialogs = p.Find<DialogBoxManager>("DialogBoxManager");
+        dialogs.ShowDialog("AppRate");
+        dialogs.DeactivateDialog(1);
+        dialogs.ShowDialog("VideoNotAvailable");
+        p.Wait(2);
+        Assert.False(p.Shows("dialog_AppRate"));
+        Assert.True(p.Shows("dialog_VideoNotAvailable"));
+    }
+
+    [Fact]
     public void TheLevelMapOpensAReplayedLevelButNotABlockedOrAFinishedOne()
     {
         using var p = new Player(("achievementsStr", Player.Levels(l => l == 1 ? '5' : l == 2 ? '6' : l % 25 == 0 ? '1' : '0')));
