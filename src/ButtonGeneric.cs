@@ -7,7 +7,7 @@ public class ButtonGeneric : DisplayTexture {
 	public string texBtnPressed_Name;
 	public bool isQuickBtn;
 	public bool dontChangeTexBtn;
-	private bool dontClickable;
+	protected bool dontClickable;
 	public string sound_Name;
 	
 	public float glowingSpeed;

@@ -14,7 +14,7 @@ public class ButtonGenericGlow : ButtonGeneric {
 			}
 			
 			if(GUI.Button(new Rect(texturePos.x, texturePos.y, textureSize.x, textureSize.y), texture, noGuiStyle)) {
-				if(!isPressed) {
+				if(!dontClickable && !isPressed) {
 					isPressed = true;
 					if(!dontChangeTexBtn) {
 						texture = texBtnPressed;

@@ -141,7 +141,7 @@ public class DisplayTexture : MonoBehaviour
         Resources.UnloadAsset(texture);
     }
 
-    void OnDisable()
+    public void OnDisable()
     {
         Resources.UnloadAsset(texture);
     }

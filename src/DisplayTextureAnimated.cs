@@ -49,6 +49,8 @@ public class DisplayTextureAnimated : DisplayTexture
 
     void OnDisable()
     {
+        base.OnDisable();
+
         // Resetting tParam here makes the next enable start again from startSizePercent.
         tParam = 0;
     }

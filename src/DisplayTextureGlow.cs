@@ -48,6 +48,8 @@ public class DisplayTextureGlow : DisplayTexture
 
     void OnDisable()
     {
+        base.OnDisable();
+
          if (!notGlowing)
          {
              startGlowing = false;

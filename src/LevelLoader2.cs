@@ -208,6 +208,7 @@ public class LevelLoader2 : MonoBehaviour
                         // been given the new level.
                         Resources.UnloadUnusedAssets();
 
+                        _reader.Close();
                         return result;
                     }
                 }

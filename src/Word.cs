@@ -247,7 +247,7 @@ public class Word : MonoBehaviour {
 		playerWord=_playerWord;
 			
 		// if the user has deleted the word than the cursor will be on the first position
-		if(playerWord!=null && playerWord.Equals(string.Empty)){
+		if(playerWord==null){
 			cursor=0;
 		}
 		
