@@ -75,16 +75,15 @@ public class Bonus : MonoBehaviour {
 			isBonusOn = PlayerPrefs.GetInt(bonusOnOption_Name);
 		}
 		
-		((DisplayTexture)GameObject.Find("SkipLevel").GetComponent<DisplayTexture>()).enabled = false;
-		((ButtonGeneric)GameObject.Find("SkipLevelBtn").GetComponent<ButtonGeneric>()).enabled = false;
+		GameObject.Find("SkipLevel").GetComponent<DisplayTexture>().enabled = false;
+		GameObject.Find("SkipLevelBtn").GetComponent<ButtonGeneric>().enabled = false;
 		
 		if(isBonusOn == 0) {
 			achievementIndex = ACH_NOBONUS;
 		}
 		else if(isBonusOn == 1) {
-			float z = _length * 1.25f;
 			timeAdd = _length * 0.75f;
-			bonusTime = timeThinking + z + timeAdd;
+			bonusTime = timeThinking + _length * 1.25f + timeAdd;
 		}
 	}
 	
@@ -99,10 +98,10 @@ public class Bonus : MonoBehaviour {
 		
 		if(isBonusOn == 1) {
 			GameObject.Find("BonusAward").GetComponent<DisplayTexture>().SetTexture(plus5Tex_Name);
-			((DisplayTexture)GameObject.Find("BonusAward").GetComponent<DisplayTexture>()).enabled = true;
+			GameObject.Find("BonusAward").GetComponent<DisplayTexture>().enabled = true;
 			
 			GameObject.Find("TimeBar").GetComponent<ProgressBar>().SetTexture(goldProgress);
-			((ProgressBar)GameObject.Find("TimeBar").GetComponent<ProgressBar>()).enabled = true;
+			GameObject.Find("TimeBar").GetComponent<ProgressBar>().enabled = true;
 			GameObject.Find("TimeBar").GetComponent<ProgressBar>().StartTimer(bonusTime);
 			
 			GameObject.Find("BonusCoins").GetComponent<DisplayTextureAnimated>().SetTexture(plus5Tex2_Name);
@@ -119,8 +118,8 @@ public class Bonus : MonoBehaviour {
 		}
 		else if(isBonusOn == 0) {
 			isBonusTime = false;
-			((DisplayTexture)GameObject.Find("BonusAward").GetComponent<DisplayTexture>()).enabled = false;
-			((ProgressBar)GameObject.Find("TimeBar").GetComponent<ProgressBar>()).enabled = false;
+			GameObject.Find("BonusAward").GetComponent<DisplayTexture>().enabled = false;
+			GameObject.Find("TimeBar").GetComponent<ProgressBar>().enabled = false;
 			GameObject.Find("Completed").GetComponent<DisplayTextureAnimated>().SetTexture(noMedal);
 			if(PlayerPrefs.HasKey(completedOption_Name)) {
 				if(PlayerPrefs.GetInt(completedOption_Name) == 0) {
@@ -132,8 +131,8 @@ public class Bonus : MonoBehaviour {
 	
 	private IEnumerator SkipLevel() {
 		yield return new WaitForSeconds(skipDelay);
-		((DisplayTexture)GameObject.Find("SkipLevel").GetComponent<DisplayTexture>()).enabled = true;
-		((ButtonGeneric)GameObject.Find("SkipLevelBtn").GetComponent<ButtonGeneric>()).enabled = true;
+		GameObject.Find("SkipLevel").GetComponent<DisplayTexture>().enabled = true;
+		GameObject.Find("SkipLevelBtn").GetComponent<ButtonGeneric>().enabled = true;
 	}
 	
 	void Update() {
@@ -182,12 +181,12 @@ public class Bonus : MonoBehaviour {
 					isBronzeTime = false;
 					
 					GameObject.Find("Sound").GetComponent<Sound>().PlaySound(endTimeSnd_Name);
-					((DisplayTexture)GameObject.Find("BonusAward").GetComponent<DisplayTexture>()).enabled = false;
+					GameObject.Find("BonusAward").GetComponent<DisplayTexture>().enabled = false;
 					GameObject.Find("Completed").GetComponent<DisplayTextureAnimated>().SetTexture(noMedal);
 					
 					StartCoroutine("SkipLevel");
 					
-					((ProgressBar)GameObject.Find("TimeBar").GetComponent<ProgressBar>()).enabled = false;
+					GameObject.Find("TimeBar").GetComponent<ProgressBar>().enabled = false;
 					
 					achievementIndex = ACH_NOBONUS;
 				}

@@ -21,7 +21,7 @@ public class DisplayTexture : MonoBehaviour
     /// Passed to GUI.depth in every OnGUI; GUI with a lower depth is drawn on top of GUI with a
     /// higher one.
     /// </summary>
-    public int guiDepth = new int();
+    public int guiDepth;
     protected Texture texture;
     protected Vector2 texturePos;
     protected Vector2 textureSize;

@@ -6,8 +6,8 @@ using UnityEngine;
 
 public class DisplayTextureAnimated : DisplayTexture
 {
-    public float startSizePercent = new float();
-    public float endSizePercent = new float();
+    public float startSizePercent;
+    public float endSizePercent;
     public string sound_Name;
     public float speed = 5;
     bool animate;

@@ -5,7 +5,6 @@
  * Rewarded video goes to Unity Ads when it is ready and to AdColony otherwise. A successful view
  * adds rewarded money to the GameMoney object.
  */
-using System;
 using UnityEngine;
 
 public class GameAds : MonoBehaviour
@@ -111,7 +110,7 @@ public class GameAds : MonoBehaviour
         {
             // RewardUser is passed as the Unity Ads callback; AdColony results arrive through
             // OnV4VCResult, which is registered in Start.
-            UnityAdsHelper.ShowAd(UnityadsZoneV4VC, new Action(RewardUser));
+            UnityAdsHelper.ShowAd(UnityadsZoneV4VC, RewardUser);
         }
         else
         {

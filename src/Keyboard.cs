@@ -80,7 +80,7 @@ public class Keyboard : MonoBehaviour
             else
             {
                 percentVertical = percentHorizontal_2row;
-                diff = (int)Mathf.RoundToInt(length * 0.5f);
+                diff = Mathf.RoundToInt(length * 0.5f);
                 if (i < length - 1)
                 {
                     keyLetter[i - 1] = keyButton[i];
@@ -93,11 +93,11 @@ public class Keyboard : MonoBehaviour
         }
 
         // length - 8 is index 6, the last key of the first row.
-        keyOpenLetter = keyButton[length - 8].gameObject;
+        keyOpenLetter = keyButton[length - 8];
         keyOpenLetter.GetComponent<ButtonGeneric>().SetTexture(openLetterTex_Name);
         keyOpenLetter.GetComponent<ButtonGeneric>().SetId(OPEN_LETTER_BTN_ID);
 
-        keyDeleteLetter = keyButton[length - 1].gameObject;
+        keyDeleteLetter = keyButton[length - 1];
         keyDeleteLetter.GetComponent<ButtonGeneric>().SetTexture(deleteLetterTex_Name);
         keyDeleteLetter.GetComponent<ButtonGeneric>().SetId(DELETE_LETTER_BTN_ID);
     }

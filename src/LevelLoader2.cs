@@ -228,7 +228,7 @@ public class LevelLoader2 : MonoBehaviour
     {
         bool result = false;
 
-        if ((file_Name != string.Empty) && (!file_Name.Equals(string.Empty)))
+        if (!file_Name.Equals(string.Empty))
         {
             // The name is a path under a Resources folder, given without the file extension.
             TextAsset binAsset = Resources.Load(file_Name) as TextAsset;

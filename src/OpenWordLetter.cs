@@ -33,9 +33,7 @@ public class OpenWordLetter : MonoBehaviour
 		possibleLetter = new ArrayList ();
 		for(int index = 0; index < word.Length; index++)
 		{
-			// The parse round-trip yields index itself. For example, "CAT" stores positions 0, 1
-			// and 2.
-			possibleLetter.Add(int.Parse(index.ToString()));
+			possibleLetter.Add(index);
 		}
 	}
 }

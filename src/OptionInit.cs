@@ -142,13 +142,13 @@ public class OptionInit : MonoBehaviour
 	private bool pausedGlobal;
 	public void OnApplicationPause(bool paused)
 	{
-	  if (paused == true)
+	  if (paused)
 	    pausedGlobal = true;
 	}
 	
 	public void OnEnable()
 	{
-		if (pausedGlobal == true)
+		if (pausedGlobal)
 	  	{
 		    pausedGlobal = false;
 			if(!PlayerPrefs.HasKey(levelNumOption_Name))

@@ -45,10 +45,10 @@ public class Sound : MonoBehaviour {
 	private void AddAudioSource() {
 		// звук объекту
 		AudioSource audioClass = gameObject.AddComponent<AudioSource>();
-		audioClass.audio.rolloffMode = AudioRolloffMode.Linear;
-		audioClass.audio.minDistance = AUDIO_MIN_DISTANCE;
-		audioClass.audio.maxDistance = AUDIO_MAX_DISTANCE;
-		audioClass.audio.mute = mute;
+		audioClass.rolloffMode = AudioRolloffMode.Linear;
+		audioClass.minDistance = AUDIO_MIN_DISTANCE;
+		audioClass.maxDistance = AUDIO_MAX_DISTANCE;
+		audioClass.mute = mute;
 	}
 
 	// включение/отключение звука

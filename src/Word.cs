@@ -58,7 +58,7 @@ public class Word : MonoBehaviour {
 		// destroy only if the level has been iterated 
 		if(wordLetter!=null && wordLetter.Length>0){
 			for(int j=0;j<wordLetter.Length;j++){
-				Destroy(wordLetter[j].gameObject);
+				Destroy(wordLetter[j]);
 			}
 			GetComponent<WordFrame>().DestroyRedFrame();
 		}

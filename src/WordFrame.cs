@@ -59,7 +59,7 @@ public class WordFrame : MonoBehaviour {
 	// destroy the red frame
 	public void DestroyRedFrame(){
 		for(int j=0;j<wordFrame.Length;j++){
-			Destroy(wordFrame[j].gameObject);
+			Destroy(wordFrame[j]);
 		}
 	}
 }
