@@ -98,14 +98,14 @@ public class Achievements : MonoBehaviour
 		int numBlockedLevels = -1;
 		if( PlayerPrefs.HasKey( blockedLevelsOption_Name ) ) numBlockedLevels = PlayerPrefs.GetInt( blockedLevelsOption_Name );
 
-		int countComplitedLevels = 0;
+		int countCompletedLevels = 0;
 		for( int i = 0; i < completedLevels; i ++ )
 		{
 			if( 2 <= int.Parse( achievementsStrArray[i] ) && int.Parse( achievementsStrArray[i]) <= 5 )
-				countComplitedLevels++;			
+				countCompletedLevels++;			
 		}
 
-		if( countComplitedLevels == completedLevels && numBlockedLevels == flagCompleted )
+		if( countCompletedLevels == completedLevels && numBlockedLevels == flagCompleted )
 		{
 			SaveAchievements( completedLevels + 1, 0 );
 			numBlockedLevels = flagCompleted + 1;

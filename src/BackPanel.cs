@@ -11,10 +11,10 @@ public class BackPanel : MonoBehaviour
 
 	void Awake()
 	{
-		float onePercentWidth = Screen.height * 0.01f;		// height !!!!
+		float onePercentHeight = Screen.height * 0.01f;
 
-		if( panelSizeYInPercent != 0 ) panelSize.y = onePercentWidth * panelSizeYInPercent;
-		if( panelPosYInPercent != 0 ) panelPos.y = onePercentWidth * panelPosYInPercent - panelSize.y * 0.5f;
+		if( panelSizeYInPercent != 0 ) panelSize.y = onePercentHeight * panelSizeYInPercent;
+		if( panelPosYInPercent != 0 ) panelPos.y = onePercentHeight * panelPosYInPercent - panelSize.y * 0.5f;
 	}
 
 	void Start()

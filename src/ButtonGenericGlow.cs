@@ -9,8 +9,8 @@ public class ButtonGenericGlow : ButtonGeneric {
 			Debug.Log(textureSize);
 			
 			if(!isPressed) {
-				float cicles = Mathf.PingPong (Time.time * glowingSpeed, 1f);
-				GUI.color = new Color(GUI.color.r,GUI.color.g,GUI.color.b, cicles);
+				float alpha = Mathf.PingPong (Time.time * glowingSpeed, 1f);
+				GUI.color = new Color(GUI.color.r,GUI.color.g,GUI.color.b, alpha);
 			}
 			
 			if(GUI.Button(new Rect(texturePos.x, texturePos.y, textureSize.x, textureSize.y), texture, noGuiStyle)) {

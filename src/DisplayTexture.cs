@@ -68,13 +68,13 @@ public class DisplayTexture : MonoBehaviour
     {
         // Only direct children are updated here; each child's own Start passes the layout further
         // down.
-        foreach (Transform childTransfrom in transform)
+        foreach (Transform childTransform in transform)
         {
-            if (childTransfrom.gameObject.GetComponent<DisplayTexture>())
-                childTransfrom.gameObject.GetComponent<DisplayTexture>().WithParent();
+            if (childTransform.gameObject.GetComponent<DisplayTexture>())
+                childTransform.gameObject.GetComponent<DisplayTexture>().WithParent();
             else
-                if (childTransfrom.gameObject.GetComponent<ButtonGeneric>())
-                childTransfrom.gameObject.GetComponent<ButtonGeneric>().WithParent();
+                if (childTransform.gameObject.GetComponent<ButtonGeneric>())
+                childTransform.gameObject.GetComponent<ButtonGeneric>().WithParent();
         }
     }
 

@@ -31,9 +31,9 @@ public class DrawNumber : MonoBehaviour
 
         digit = new GameObject[this.transform.childCount];
 
-        foreach (Transform argGameObj in this.transform)
+        foreach (Transform child in this.transform)
         {
-            digit[digitIndex++] = argGameObj.gameObject;
+            digit[digitIndex++] = child.gameObject;
         }
     }
 
