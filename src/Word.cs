@@ -85,7 +85,7 @@ public class Word : MonoBehaviour {
 		
 		Vector2 size=wordLetter[j].GetComponent<ButtonGeneric>().GetTextureSize();
 		Vector2 position=wordLetter[j].GetComponent<ButtonGeneric>().GetTexturePos();
-			position.x+=(size.x+2)*(j-((length-1)*.5f))-1;
+			position.x+=(size.x+intent)*(j-((length-1)*.5f))-1;
 			wordLetter[j].GetComponent<ButtonGeneric>().SetTexturePos(position);
 	}
 	// sets the uid of the word letters
